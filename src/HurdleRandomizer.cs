@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows exactly one object, chosen at random from the array. The array must not be empty.
+/// </summary>
+public class HurdleRandomizer : MonoBehaviour
+{
+
+    public GameObject[] hurdleRandomizer;
+    void Start()
+    {
+        for (int i = 0; i < hurdleRandomizer.Length; i++)
+        {
+            hurdleRandomizer[i].SetActive(false);
+            
+        }
+        // The int overload of Random.Range excludes the upper bound, so Rnd is always a valid
+        // index.
+        int Rnd = Random.Range(0, hurdleRandomizer.Length);
+        hurdleRandomizer[Rnd].SetActive(true);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class TrafficSystem : MonoBehaviour
+{
+
+    public GameObject[] vehicles1, vehicles2, vehicles3;
+
+    void Start()
+    {
+
+
+        // All three arrays must be at least as long as vehicles1, because all three are indexed by
+        // its length.
+        for (int i = 0; i < vehicles1.Length; i++)
+        {
+
+            vehicles1[i].SetActive(false);
+            vehicles2[i].SetActive(false);
+            vehicles3[i].SetActive(false);
+        }
+        int Rnd = Random.Range(0, vehicles1.Length);
+        vehicles1[Rnd].SetActive(true);
+        Rnd = Random.Range(0, vehicles1.Length);
+        vehicles2[Rnd].SetActive(true);
+        Rnd = Random.Range(0, vehicles1.Length);
+        vehicles3[Rnd].SetActive(true);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
