@@ -91,6 +91,10 @@ public class BikeSystems : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
+        if (col.gameObject.tag == "Enemy")
+        {
+            isFail = true;
+        }
         if (col.gameObject.tag == "Wall")
         {
             // Yaw 0–60 or 300–360 counts as heading roughly forward, so only wall hits at other

@@ -116,6 +116,7 @@ public class GameAntra : MonoBehaviour
 
 	public void RateUsURL()
 	{
+		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.highway.stunts");
 	}
     /// <summary>
     /// Static so ChkPoints can signal that parking is done.

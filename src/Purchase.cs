@@ -106,6 +106,7 @@ public class Purchase : MonoBehaviour {
 
 	public void rateUrl()
 	{
+		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.highway.stunts");
 	}
 
 	void Fun_MainPanelbuttons_On()
@@ -227,5 +228,6 @@ public class Purchase : MonoBehaviour {
 
 	public void Watchvi()
 	{
+		(FindObjectOfType(typeof(GoogleMobileAdsDemoScript)) as GoogleMobileAdsDemoScript).ShowUnityVideoWithAdmob();
 	}
 }
