@@ -23,7 +23,14 @@ public static class Program
         {
             if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
-            Command(line);
+            try
+            {
+                Command(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("(" + e.Message + ")");
+            }
         }
     }
 
@@ -87,12 +94,15 @@ public static class Program
         Engine.LoadPending();
     }
 
-    /// <summary>The player runs into an object: a trigger collider sends OnTriggerEnter, a solid one OnCollisionEnter.</summary>
+    /// <summary>
+    /// The player runs into an object, a shown one by tag or name, else a hidden one by name: a trigger
+    /// collider sends OnTriggerEnter, a solid one OnCollisionEnter.
+    /// </summary>
     static void Touch(string tagOrName)
     {
         GameObject other = Engine.Objects.FirstOrDefault(o => o.activeSelf && (o.tag == tagOrName || o.name == tagOrName))
             ?? Engine.Objects.FirstOrDefault(o => o.name == tagOrName);
-        if (other == null)
+        if (other == null || other.GetComponent<Collider>() == null)
         {
             Console.WriteLine("(nothing here is " + tagOrName + ")");
             return;
