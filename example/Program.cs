@@ -102,12 +102,12 @@ public static class Program
     {
         GameObject other = Engine.Objects.FirstOrDefault(o => o.activeSelf && (o.tag == tagOrName || o.name == tagOrName))
             ?? Engine.Objects.FirstOrDefault(o => o.name == tagOrName);
-        if (other == null || other.GetComponent<Collider>() == null)
+        Collider collider = other?.GetComponent<Collider>();
+        if (collider == null)
         {
             Console.WriteLine("(nothing here is " + tagOrName + ")");
             return;
         }
-        Collider collider = other.GetComponent<Collider>();
         if (collider.isTrigger) Player().SendMessage("OnTriggerEnter", collider);
         else Player().SendMessage("OnCollisionEnter", new Collision(other));
         Engine.LoadPending();
@@ -119,7 +119,8 @@ public static class Program
         Console.WriteLine("shown: " + string.Join(" ", Engine.Objects.Where(o => o.activeSelf && o.GetComponent<Text>() == null && o.name != "GameObject").Select(o => o.name)));
         foreach (GameObject o in Engine.Objects.Where(o => o.activeSelf))
         {
-            if (o.GetComponent<Text>() != null) Console.WriteLine("  " + o.name + ": " + o.GetComponent<Text>().text);
+            Text text = o.GetComponent<Text>();
+            if (text != null) Console.WriteLine("  " + o.name + ": " + text.text);
             if (o.GetComponent<Button>()?.enabled == false) Console.WriteLine("  " + o.name + ": disabled");
             if (o.GetComponent<AudioSource>()?.mute == true) Console.WriteLine("  " + o.name + ": muted");
         }

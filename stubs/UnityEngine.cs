@@ -99,6 +99,7 @@ namespace UnityEngine
         {
             Component copy = (Component)MemberwiseClone();
             copy.gameObject = owner;
+            if (copy is Behaviour b) b.started = false;
             return copy;
         }
     }
