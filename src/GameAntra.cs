@@ -92,6 +92,7 @@ public class GameAntra : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             Pnl_Failure.SetActive(true);
+            isFail = true;
             Debug.Log("Don't you dare!!!");
         }
     }

@@ -53,87 +53,87 @@ public class LookAt : MonoBehaviour {
 	void Update () {
 
 
-        // Once the last checkpoint is taken, ChkPoints.count equals the array length, and this
-        // indexing goes out of range.
-        if (indexLevel == 0)
+        // Once ChkPoints.count reaches the array length no checkpoint is left, and the arrow keeps
+        // its last heading.
+        if (indexLevel == 0 && ChkPoints.count < level1.Length)
         {
             Arrow.transform.LookAt(level1[ChkPoints.count].transform.position);
         }
 
-        else if (indexLevel == 1)
+        else if (indexLevel == 1 && ChkPoints.count < level2.Length)
         {
             Arrow.transform.LookAt(level2[ChkPoints.count].transform.position);
         }
 
-        else if (indexLevel == 2)
+        else if (indexLevel == 2 && ChkPoints.count < level3.Length)
         {
             Arrow.transform.LookAt(level3[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 3)
+        else if (indexLevel == 3 && ChkPoints.count < level4.Length)
         {
             Arrow.transform.LookAt(level4[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 4)
+        else if (indexLevel == 4 && ChkPoints.count < level5.Length)
         {
             Arrow.transform.LookAt(level5[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 5)
+        else if (indexLevel == 5 && ChkPoints.count < level6.Length)
         {
             Arrow.transform.LookAt(level6[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 6)
+        else if (indexLevel == 6 && ChkPoints.count < level7.Length)
         {
             Arrow.transform.LookAt(level7[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 7)
+        else if (indexLevel == 7 && ChkPoints.count < level8.Length)
         {
             Arrow.transform.LookAt(level8[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 8)
+        else if (indexLevel == 8 && ChkPoints.count < level9.Length)
         {
             Arrow.transform.LookAt(level9[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 9)
+        else if (indexLevel == 9 && ChkPoints.count < level10.Length)
         {
             Arrow.transform.LookAt(level10[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 10)
+        else if (indexLevel == 10 && ChkPoints.count < level11.Length)
         {
             Arrow.transform.LookAt(level11[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 11)
+        else if (indexLevel == 11 && ChkPoints.count < level12.Length)
         {
             Arrow.transform.LookAt(level12[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 12)
+        else if (indexLevel == 12 && ChkPoints.count < level13.Length)
         {
             Arrow.transform.LookAt(level13[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 13)
+        else if (indexLevel == 13 && ChkPoints.count < level14.Length)
         {
             Arrow.transform.LookAt(level14[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 14)
+        else if (indexLevel == 14 && ChkPoints.count < level15.Length)
         {
             Arrow.transform.LookAt(level15[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 15)
+        else if (indexLevel == 15 && ChkPoints.count < level16.Length)
         {
             Arrow.transform.LookAt(level16[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 16)
+        else if (indexLevel == 16 && ChkPoints.count < level17.Length)
         {
             Arrow.transform.LookAt(level17[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 17)
+        else if (indexLevel == 17 && ChkPoints.count < level18.Length)
         {
             Arrow.transform.LookAt(level18[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 18)
+        else if (indexLevel == 18 && ChkPoints.count < level19.Length)
         {
             Arrow.transform.LookAt(level19[ChkPoints.count].transform.position);
         }
-        else if (indexLevel == 19)
+        else if (indexLevel == 19 && ChkPoints.count < level20.Length)
         {
             Arrow.transform.LookAt(level20[ChkPoints.count].transform.position);
         }

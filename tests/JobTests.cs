@@ -187,6 +187,9 @@ public class JobTests
         Assert.Equal(21.8f, Find("Arrow").transform.eulerAngles.y, 1);
         Play("touch CheckPoint", "run 0.02");
         Assert.Equal(348.7f, Find("Arrow").transform.eulerAngles.y, 1);
+        Play("touch CheckPoint", "run 0.02");
+        Assert.DoesNotContain("Exception", Play("touch L1.CP2", "run 0.02"));
+        Assert.Equal(7.6f, Find("Arrow").transform.eulerAngles.y, 1);
     }
 
     [Fact]
