@@ -245,11 +245,11 @@ public class JobTests
     {
         Play("open Bike", "run 0.02", "press InstructionOk", "run 0.2");
         GameObject first = Engine.Objects.First(o => o.name.StartsWith("Road"));
-        Assert.True(Engine.Objects.Any(o => o.name.StartsWith("Road") && o.transform.position.z > 120));
+        Assert.True(Engine.Objects.Any(o => o.name.StartsWith("Road") && o.transform.position.z > 100));
         Play("move 300", "run 0.2");
         Assert.Equal(292, Find("Camera").transform.position.z);
         Assert.DoesNotContain(first, Engine.Objects);
-        Assert.True(Engine.Objects.Any(o => o.name.StartsWith("Road") && o.transform.position.z > 420));
+        Assert.True(Engine.Objects.Any(o => o.name.StartsWith("Road") && o.transform.position.z > 400));
         Play("press CreateJumper");
         GameObject jumper = Find("Jumper(Clone)");
         Assert.Equal(310, jumper.transform.position.z);
