@@ -17,7 +17,7 @@ public class Script : MonoBehaviour
     public List<GameObject>
         currentPlanes,
         currentJumpers;
-    int temp;
+    int prefabIndex;
     // Use this for initialization
     void Start()
     {
@@ -31,45 +31,43 @@ public class Script : MonoBehaviour
 
     }
     
-    private void AddRoom(float farthestRoomEndX, int temp)
+    private void AddRoom(float farthestRoomEndZ, int prefabIndex)
     {
-        GameObject Roomie = (GameObject)Instantiate(prefab[temp]);
-        Roomie.transform.position = new Vector3(0.0f, 0.0f, nextCenter);
-        currentPlanes.Add(Roomie);
+        GameObject room = (GameObject)Instantiate(prefab[prefabIndex]);
+        room.transform.position = new Vector3(0.0f, 0.0f, nextCenter);
+        currentPlanes.Add(room);
 
     }
 
     private void GenerateRoomIfRequired()
     {
-        List<GameObject> roomsInRange = new List<GameObject>();
+        List<GameObject> roomsToRemove = new List<GameObject>();
         bool addRooms = true;
-        float playerX = transform.position.z;
-        float removeRoomX = cam.transform.position.z - 50f;
-        float addRoomX = transform.position.z + aheadLimitOffset;
-        float farthestRoomEndX = 0f;
+        float removeRoomZ = cam.transform.position.z - 50f;
+        float addRoomZ = transform.position.z + aheadLimitOffset;
+        float farthestRoomEndZ = 0f;
         foreach (var v in currentPlanes)
         {
-            temp = Random.Range(0, prefab.Length);
+            prefabIndex = Random.Range(0, prefab.Length);
             // Each prefab needs a child named "GameObject"; its Z scale is used as the prefab's
             // length.
-            float height = v.transform.FindChild("GameObject").localScale.z;
-            width = prefab[temp].transform.FindChild("GameObject").localScale.z;
+            width = prefab[prefabIndex].transform.FindChild("GameObject").localScale.z;
             // nextCenter keeps the value from the last plane in the list, so the list order
             // decides where the new plane goes.
             nextCenter = v.transform.position.z + width;
-            if (nextCenter > addRoomX) addRooms = false;
-            if (nextCenter < removeRoomX) roomsInRange.Add(v);
+            if (nextCenter > addRoomZ) addRooms = false;
+            if (nextCenter < removeRoomZ) roomsToRemove.Add(v);
 
-            farthestRoomEndX = Mathf.Max(farthestRoomEndX, nextCenter);
+            farthestRoomEndZ = Mathf.Max(farthestRoomEndZ, nextCenter);
         }
-        foreach (var room in roomsInRange)
+        foreach (var room in roomsToRemove)
         {
             currentPlanes.Remove(room);
             Destroy(room);
         }
         // With an empty list, addRooms stays true and the first room is placed at the default
-        // nextCenter of 0, using the default temp of 0.
-        if (addRooms) AddRoom(nextCenter, temp);
+        // nextCenter of 0, using the default prefabIndex of 0.
+        if (addRooms) AddRoom(nextCenter, prefabIndex);
     }
 	
 	public void CreateJumper()
