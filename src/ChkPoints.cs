@@ -41,7 +41,7 @@ public class ChkPoints : MonoBehaviour
     /// <summary>
     /// Number of checkpoints in the loaded level; it stays 0 when the index matches no level array.
     /// </summary>
-    int x = 0;
+    int checkpointCount = 0;
    /// <summary>
    /// Static so LookAt can read it as the index of the checkpoint the arrow should point at; it is
    /// reset in Start because statics outlive a scene reload.
@@ -58,7 +58,7 @@ public class ChkPoints : MonoBehaviour
         indexLevel = indexLevel - 1;
         print("Level Manager Argument: " + indexLevel);
         isCollected=false;
-        x = 0;
+        checkpointCount = 0;
         count = 0;
         // Each branch hides every checkpoint of its level, then shows only the first, so they must
         // be reached in order. Each level array must hold at least one element, or index 0 throws.
@@ -69,8 +69,8 @@ public class ChkPoints : MonoBehaviour
                 level1[i].SetActive(false);
             }
             level1[0].SetActive(true);
-            // Worked number: a level with 5 checkpoints sets x to 5.
-            x = (level1.Length);
+            // For example, a level with 5 checkpoints sets checkpointCount to 5.
+            checkpointCount = level1.Length;
         }
         else if (indexLevel == 1)
         {
@@ -79,7 +79,7 @@ public class ChkPoints : MonoBehaviour
                 level2[i].SetActive(false);
             }
             level2[0].SetActive(true);
-            x = (level2.Length);
+            checkpointCount = level2.Length;
         }
         else if (indexLevel == 2)
         {
@@ -88,7 +88,7 @@ public class ChkPoints : MonoBehaviour
                 level3[i].SetActive(false);
             }
             level3[0].SetActive(true);
-            x = (level3.Length);
+            checkpointCount = level3.Length;
         }
         else if (indexLevel == 3)
         {
@@ -97,7 +97,7 @@ public class ChkPoints : MonoBehaviour
                 level4[i].SetActive(false);
             }
             level4[0].SetActive(true);
-            x = (level4.Length);
+            checkpointCount = level4.Length;
         }
         else if (indexLevel == 4)
         {
@@ -106,7 +106,7 @@ public class ChkPoints : MonoBehaviour
                 level5[i].SetActive(false);
             }
             level5[0].SetActive(true);
-            x = (level5.Length);
+            checkpointCount = level5.Length;
         }
         else if (indexLevel == 5)
         {
@@ -115,7 +115,7 @@ public class ChkPoints : MonoBehaviour
                 level6[i].SetActive(false);
             }
             level6[0].SetActive(true);
-            x = (level6.Length);
+            checkpointCount = level6.Length;
         }
         else if (indexLevel == 6)
         {
@@ -124,7 +124,7 @@ public class ChkPoints : MonoBehaviour
                 level7[i].SetActive(false);
             }
             level7[0].SetActive(true);
-            x = (level7.Length);
+            checkpointCount = level7.Length;
         }
         else if (indexLevel == 7)
         {
@@ -133,7 +133,7 @@ public class ChkPoints : MonoBehaviour
                 level8[i].SetActive(false);
             }
             level8[0].SetActive(true);
-            x = (level8.Length);
+            checkpointCount = level8.Length;
         }
         else if (indexLevel == 8)
         {
@@ -142,7 +142,7 @@ public class ChkPoints : MonoBehaviour
                 level9[i].SetActive(false);
             }
             level9[0].SetActive(true);
-            x = (level9.Length);
+            checkpointCount = level9.Length;
         }
         else if (indexLevel == 9)
         {
@@ -151,7 +151,7 @@ public class ChkPoints : MonoBehaviour
                 level10[i].SetActive(false);
             }
             level10[0].SetActive(true);
-            x = (level10.Length);
+            checkpointCount = level10.Length;
         }
         else if (indexLevel == 10)
         {
@@ -160,7 +160,7 @@ public class ChkPoints : MonoBehaviour
                 level11[i].SetActive(false);
             }
             level11[0].SetActive(true);
-            x = (level11.Length);
+            checkpointCount = level11.Length;
         }
         else if (indexLevel == 11)
         {
@@ -169,7 +169,7 @@ public class ChkPoints : MonoBehaviour
                 level12[i].SetActive(false);
             }
             level12[0].SetActive(true);
-            x = (level12.Length);
+            checkpointCount = level12.Length;
         }
         else if (indexLevel == 12)
         {
@@ -178,7 +178,7 @@ public class ChkPoints : MonoBehaviour
                 level13[i].SetActive(false);
             }
             level13[0].SetActive(true);
-            x = (level13.Length);
+            checkpointCount = level13.Length;
         }
         else if (indexLevel == 13)
         {
@@ -187,7 +187,7 @@ public class ChkPoints : MonoBehaviour
                 level14[i].SetActive(false);
             }
             level14[0].SetActive(true);
-            x = (level14.Length);
+            checkpointCount = level14.Length;
         }
         else if (indexLevel == 14)
         {
@@ -196,7 +196,7 @@ public class ChkPoints : MonoBehaviour
                 level15[i].SetActive(false);
             }
             level15[0].SetActive(true);
-            x = (level15.Length);
+            checkpointCount = level15.Length;
         }
         else if (indexLevel == 15)
         {
@@ -205,7 +205,7 @@ public class ChkPoints : MonoBehaviour
                 level16[i].SetActive(false);
             }
             level16[0].SetActive(true);
-            x = (level16.Length);
+            checkpointCount = level16.Length;
         }
         else if (indexLevel == 16)
         {
@@ -214,7 +214,7 @@ public class ChkPoints : MonoBehaviour
                 level17[i].SetActive(false);
             }
             level17[0].SetActive(true);
-            x = (level17.Length);
+            checkpointCount = level17.Length;
         }
         else if (indexLevel == 17)
         {
@@ -223,7 +223,7 @@ public class ChkPoints : MonoBehaviour
                 level18[i].SetActive(false);
             }
             level18[0].SetActive(true);
-            x = (level18.Length);
+            checkpointCount = level18.Length;
         }
         else if (indexLevel == 18)
         {
@@ -232,7 +232,7 @@ public class ChkPoints : MonoBehaviour
                 level19[i].SetActive(false);
             }
             level19[0].SetActive(true);
-            x = (level19.Length);
+            checkpointCount = level19.Length;
         }
         else if (indexLevel == 19)
         {
@@ -241,12 +241,12 @@ public class ChkPoints : MonoBehaviour
                 level20[i].SetActive(false);
             }
             level20[0].SetActive(true);
-            x = (level20.Length);
+            checkpointCount = level20.Length;
         }
 
         // The panels are shown after the checkpoints are set up, so the controls appear with the
         // first checkpoint already active.
-        Debug.Log(x + " Number of checkpoints in loaded level");
+        Debug.Log(checkpointCount + " Number of checkpoints in loaded level");
         pnl_onscreen.SetActive(true);
         Cnv_controls.SetActive(true);
         StartCoroutine(InitialWait());
@@ -518,9 +518,9 @@ public class ChkPoints : MonoBehaviour
 
     void Update()
     {
-        // The flag is set when one checkpoint remains, not after all are taken. Worked number:
-        // with x = 5 it turns true once count is 4, while the fifth checkpoint is still shown.
-        if (count ==x-1)
+        // The flag is set when one checkpoint remains, not after all are taken. For example,
+        // with checkpointCount = 5 it turns true once count is 4, while the fifth checkpoint is still shown.
+        if (count ==checkpointCount-1)
         {
             isCollected = true;
         }
