@@ -12,10 +12,10 @@ public class BikeSystems : MonoBehaviour
     
 
     private float bikeStartingPosZ;
-    private float tempPosZ;
+    private float lastPosZ;
     public static bool isFail = false;
     float _time;
-    private int tempScoreHolder;
+    private int runScore;
     public GameObject Pnl_Instructions;
     public GameObject Pnl_Failure;
     public GameObject Pnl_Pause;
@@ -41,8 +41,8 @@ public class BikeSystems : MonoBehaviour
         isFail = false;
         AudioListener.volume = 0.75f;
         // A missing key reads as 0.
-        int p = PlayerPrefs.GetInt("db_highScore");
-        _timetext.text = p.ToString();
+        int bestScore = PlayerPrefs.GetInt("db_highScore");
+        _timetext.text = bestScore.ToString();
         Pnl_Failure.SetActive(false);
         Pnl_Pause.SetActive(false) ;
         Pnl_OnScreen.SetActive(false);
@@ -67,7 +67,7 @@ public class BikeSystems : MonoBehaviour
      }
     void Update()
     {
-        if (gameObject.transform.position.z == tempPosZ)
+        if (gameObject.transform.position.z == lastPosZ)
         {
 			
         }
@@ -86,7 +86,7 @@ public class BikeSystems : MonoBehaviour
 
     void FixedUpdate()
     {
-        tempPosZ = gameObject.transform.position.z;
+        lastPosZ = gameObject.transform.position.z;
     }
 
     void OnCollisionEnter(Collision col)
@@ -129,37 +129,37 @@ public class BikeSystems : MonoBehaviour
 
     void ScoreCalculator()
     {
-        float tempScore = gameObject.transform.position.z - bikeStartingPosZ;
+        float distance = gameObject.transform.position.z - bikeStartingPosZ;
         // The cast applies before the division: 7.9 units becomes 7, then 3; -3.5 becomes -3, then
         // -1.
-        tempScoreHolder = (int)tempScore / 2;
-        scoreText.text = tempScoreHolder.ToString();
-        _scorScreen.text = tempScoreHolder.ToString();
+        runScore = (int)distance / 2;
+        scoreText.text = runScore.ToString();
+        _scorScreen.text = runScore.ToString();
 	}
 
     public void ScoreSuccesss()
     {
         AudioListener.volume = 0f;  //sound off
-        int p = PlayerPrefs.GetInt("db_score");
+        int totalScore = PlayerPrefs.GetInt("db_score");
         // db_score is a running total across all runs, not this run's score.
-        p = p + tempScoreHolder;
+        totalScore = totalScore + runScore;
 
-        int o = PlayerPrefs.GetInt("db_highScore");
+        int bestScore = PlayerPrefs.GetInt("db_highScore");
         // Strictly greater only, so a tie keeps the stored best.
-        if (tempScoreHolder > o)
+        if (runScore > bestScore)
         {
-            PlayerPrefs.SetInt("db_highScore", tempScoreHolder);
-            highScore.text = tempScoreHolder.ToString();
+            PlayerPrefs.SetInt("db_highScore", runScore);
+            highScore.text = runScore.ToString();
         }
         else
         {
-            highScore.text = o.ToString();
+            highScore.text = bestScore.ToString();
         }
 
-        PlayerPrefs.SetInt("db_score", p); //saving score in PlayerPrefs
+        PlayerPrefs.SetInt("db_score", totalScore); //saving score in PlayerPrefs
 
-        print(p.ToString());
-        failureTotalScoreText.text = p.ToString();
+        print(totalScore.ToString());
+        failureTotalScoreText.text = totalScore.ToString();
         Pnl_OnScreen.SetActive(false);
         Cnv_controls.SetActive(false);
     }
