@@ -16,7 +16,7 @@ public class GameAntra : MonoBehaviour
     public Text _time;
     public Text _scor;
     public float[] TimeDuration;
-    int tym;
+    int secondsLeft;
     int indexLevel;
     /// <summary>
     /// Static so ChkPoints can raise it; Update clears it before calling Fail, so failure is
@@ -29,8 +29,8 @@ public class GameAntra : MonoBehaviour
 	{
         indexLevel = PlayerPrefs.GetInt("CurrentLevel");
         indexLevel = indexLevel -1;
-        int assets = PlayerPrefs.GetInt("db_score");
-		_scor.text = assets.ToString ();
+        int score = PlayerPrefs.GetInt("db_score");
+		_scor.text = score.ToString ();
 		Pnl_Success.SetActive (false);
 		Pnl_Failure.SetActive (false);
         Pnl_Pause.SetActive(false);
@@ -60,13 +60,13 @@ public class GameAntra : MonoBehaviour
             // TimeDuration.
             TimeDuration[indexLevel] -= Time.deltaTime;
             // Rounding up keeps the shown time above zero until the countdown fully runs out.
-            // Worked number: 0.2 seconds left shows as 1.
-            tym=(int)Mathf.Ceil(TimeDuration[indexLevel]);
-            _time.text = tym.ToString();
+            // For example, 0.2 seconds left shows as 1.
+            secondsLeft=(int)Mathf.Ceil(TimeDuration[indexLevel]);
+            _time.text = secondsLeft.ToString();
         }
         // This check runs every frame. After the timer has stopped it keeps reopening the failure
         // panel and holding the time scale at 0.
-        if (tym <= 0)
+        if (secondsLeft <= 0)
         {
             _time.text = "0"; 
 			Pnl_Failure.SetActive (true);
@@ -126,13 +126,13 @@ public class GameAntra : MonoBehaviour
 
     public void ScoreSuccesss()
     {
-        int  y = PlayerPrefs.GetInt("db_score");
-        // Each success adds 400 to the saved score. Worked number: 4800 becomes 5200, which passes
+        int  score = PlayerPrefs.GetInt("db_score");
+        // Each success adds 400 to the saved score. For example, 4800 becomes 5200, which passes
         // the 5000 needed for the second map in Purchase.
-        y +=400;
-        PlayerPrefs.SetInt("db_score", y);
-        print(y.ToString());
-        totalscoreText.text = y.ToString();
+        score +=400;
+        PlayerPrefs.SetInt("db_score", score);
+        print(score.ToString());
+        totalscoreText.text = score.ToString();
         Pnl_OnScreen.SetActive(false);
         Cnv_controls.SetActive(false);
         Debug.Log("success AnimDelayed ScoreSuccess()");
