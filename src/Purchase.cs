@@ -38,11 +38,11 @@ public class Purchase : MonoBehaviour {
     void Start()
     {
         
-        int x = PlayerPrefs.GetInt("db_score");
-        _totalScore.text = x.ToString();
+        int score = PlayerPrefs.GetInt("db_score");
+        _totalScore.text = score.ToString();
         // Below 5000 the second-map button gets the sprite and is disabled. The check runs only
         // when this scene starts.
-        if(x < 5000)
+        if(score < 5000)
         {
             btnScene2.GetComponent<Image>().sprite = unLocked;
             btn_Scene2.GetComponent<Button>().enabled = false;
@@ -147,7 +147,6 @@ public class Purchase : MonoBehaviour {
 	}
 	void ButtonShowing()
 	{
-		int x = PlayerPrefs.GetInt("db_score");
 		BuyHeli = PlayerPrefs.GetInt(players[nextVal].name);
         print(nextVal+"Next---buyheli:" + BuyHeli);
 		print(players[nextVal].name);
@@ -175,8 +174,8 @@ public class Purchase : MonoBehaviour {
 
 	public void Fun_show()
 	{
-		int x = PlayerPrefs.GetInt ("db_score");
-		if (x >= heliPrice [nextVal]) {
+		int score = PlayerPrefs.GetInt ("db_score");
+		if (score >= heliPrice [nextVal]) {
 			Cnv_buy.SetActive (true);
 		} else {
 			Cnv_notEnough.SetActive (true);
@@ -207,16 +206,16 @@ public class Purchase : MonoBehaviour {
 
 	public void Fun_Buy()
 	{
-		int x = PlayerPrefs.GetInt ("db_score");
+		int score = PlayerPrefs.GetInt ("db_score");
 		// The price is checked again at purchase time, and the new score is saved before the
 		// vehicle is marked as owned.
-		if (x >= heliPrice [nextVal]) {
-			x -= heliPrice [nextVal];
-			PlayerPrefs.SetInt ("db_score", x);
+		if (score >= heliPrice [nextVal]) {
+			score -= heliPrice [nextVal];
+			PlayerPrefs.SetInt ("db_score", score);
 			PlayerPrefs.SetInt (players [nextVal].name, 1);
             BuyHeli = PlayerPrefs.GetInt(players[nextVal].name);
-            _totalScore.text = x.ToString();
-			Debug.Log ("Bought S="+BuyHeli+"Scor: "+x);
+            _totalScore.text = score.ToString();
+			Debug.Log ("Bought S="+BuyHeli+"Scor: "+score);
 			Cnv_buy.SetActive (false);
 			btn_play.SetActive(true);
 			Fun_MainPanelbuttons_On();
