@@ -14,10 +14,10 @@ public class HurdleRandomizer : MonoBehaviour
             hurdleRandomizer[i].SetActive(false);
             
         }
-        // The int overload of Random.Range excludes the upper bound, so Rnd is always a valid
-        // index.
-        int Rnd = Random.Range(0, hurdleRandomizer.Length);
-        hurdleRandomizer[Rnd].SetActive(true);
+        // The int overload of Random.Range excludes the upper bound, so randomIndex is always a
+        // valid index.
+        int randomIndex = Random.Range(0, hurdleRandomizer.Length);
+        hurdleRandomizer[randomIndex].SetActive(true);
     }
 
     // Update is called once per frame

@@ -13,8 +13,8 @@ public class Randomizer : MonoBehaviour
         {
             Part2[i].SetActive(false);
         }
-        int Rnd = Random.Range(0, Part2.Length);
-        Part2[Rnd].SetActive(true);
+        int randomIndex = Random.Range(0, Part2.Length);
+        Part2[randomIndex].SetActive(true);
     }
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class Rotate : MonoBehaviour
 
 	void Update()
 	{
-		// The Y and Z rates are divided by 7. Worked number: the default Z rate of 140 turns 20
+		// The Y and Z rates are divided by 7. For example, the default Z rate of 140 turns 20
 		// degrees per second.
 		transform.Rotate
 		(

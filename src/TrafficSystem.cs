@@ -18,12 +18,12 @@ public class TrafficSystem : MonoBehaviour
             vehicles2[i].SetActive(false);
             vehicles3[i].SetActive(false);
         }
-        int Rnd = Random.Range(0, vehicles1.Length);
-        vehicles1[Rnd].SetActive(true);
-        Rnd = Random.Range(0, vehicles1.Length);
-        vehicles2[Rnd].SetActive(true);
-        Rnd = Random.Range(0, vehicles1.Length);
-        vehicles3[Rnd].SetActive(true);
+        int randomIndex = Random.Range(0, vehicles1.Length);
+        vehicles1[randomIndex].SetActive(true);
+        randomIndex = Random.Range(0, vehicles1.Length);
+        vehicles2[randomIndex].SetActive(true);
+        randomIndex = Random.Range(0, vehicles1.Length);
+        vehicles3[randomIndex].SetActive(true);
     }
 
     // Update is called once per frame

@@ -19,8 +19,8 @@ public class TrainMover : MonoBehaviour {
         trains[1].SetActive(false);
         randomIndex = Random.Range(0, trains.Length);
         trains[randomIndex].SetActive(true);
-        float t = trains[randomIndex].transform.position.x;
-        print(t + " = x & randomIndex =" + randomIndex);
+        float startX = trains[randomIndex].transform.position.x;
+        print(startX + " = x & randomIndex =" + randomIndex);
     }
 
     // Update is called once per frame
@@ -28,7 +28,7 @@ public class TrainMover : MonoBehaviour {
         if(randomIndex == 0)
         {
             // The step is per frame, not scaled by deltaTime, so the speed follows the frame rate.
-            // Worked number: 0.1 at 60 frames per second is 6 units per second.
+            // For example, 0.1 at 60 frames per second is 6 units per second.
             trains[0].transform.position = new Vector3(distPerSec + trains[0].transform.position.x, trains[0].transform.position.y, trains[0].transform.position.z);
         }
         else if (randomIndex== 1)
